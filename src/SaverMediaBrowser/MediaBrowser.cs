@@ -337,12 +337,12 @@ namespace SaverMediaBrowser
                     Image img = DownloadManager.RetrieveImage(path.AbsoluteUri);
                     if (img != null)
                     {
-                        img.Save(pathDirectory + @"\folder.jpg");
+                        img.Save(Path.Combine(pathDirectory, @"folder.jpg"));
                     }
                 }
                 else
                 {
-                    File.Copy(path.LocalPath, pathDirectory + @"\folder.jpg", true);
+                    File.Copy(path.LocalPath, Path.Combine(pathDirectory, @"folder.jpg"), true);
                 }
             }
         }

@@ -177,6 +177,20 @@ namespace SaverMediaBrowser.Tests
             }
         }
 
+        [Fact]
+        public void ActorPicturesGoInTheirFolderUnderPeopleOnly()
+        {
+            string imagesByName = this.MakeDirectory("ImagesByName");
+            Movie movie = new Movie { Title = "Alien" };
+            movie.CastMembers.Add(new CastMember { FullName = "Sigourney Weaver", Picture = this.MakeImage("weaver.png") });
+            movie.CastMembers.Add(new CastMember { FullName = "../Outside", Picture = this.MakeImage("outside.png") });
+
+            this.NewMediaBrowser(imagesByName).SaveMovie(this.MakeDirectory("Alien"), movie);
+
+            Assert.True(File.Exists(Path.Combine(imagesByName, "People", "Sigourney Weaver", "folder.jpg")));
+            Assert.Equal(new[] { "People" }, Directory.GetFileSystemEntries(imagesByName).Select(Path.GetFileName));
+        }
+
         /// <summary>
         /// Save the configuration and start the saver as the host does
         /// </summary>
