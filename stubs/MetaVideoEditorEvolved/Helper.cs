@@ -9,7 +9,7 @@ namespace MetaVideoEditorEvolved.Helper
 
     public static class Tracer
     {
-        public static TraceSource TracerInstance { get; } = new TraceSource("MetaVideoEditorEvolved");
+        public static TraceSource TracerInstance { get; } = new TraceSource("MetaVideoEditorEvolved", SourceLevels.Information);
     }
 
     public static class DownloadManager
