@@ -62,7 +62,7 @@ namespace SaverMediaBrowser
 
             //Fill the parameters of the movie for the media browser entity
             titleMovie.Countries = movie.Countries.ToArray();
-            titleMovie.RunningTime = Byte.Parse(movie.Duration.ToString());
+            titleMovie.RunningTime = UInt16.Parse(movie.Duration.ToString());
             titleMovie.Genres = movie.Genres.ToArray();
             titleMovie.MPAARating = movie.MPAARating;
             titleMovie.OriginalTitle = movie.OriginalTitle;

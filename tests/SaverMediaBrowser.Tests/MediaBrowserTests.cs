@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using System.Xml.Linq;
+using System.Xml.Serialization;
 using MetaVideoEditorEvolved.AddIn.Entity;
 using Xunit;
 
@@ -72,6 +73,22 @@ namespace SaverMediaBrowser.Tests
             Assert.True(File.Exists(Path.Combine(movieDirectory, "backdrop.jpg")));
             Assert.True(File.Exists(Path.Combine(movieDirectory, "backdrop1.jpg")));
             Assert.True(File.Exists(Path.Combine(movieDirectory, "Trailers", "alien.mov")));
+        }
+
+        [Fact]
+        public void MovieValuesBeyondAByteAreSavedAndReadBack()
+        {
+            string movieDirectory = this.MakeDirectory("Gettysburg");
+
+            this.NewMediaBrowser(string.Empty).SaveMovie(movieDirectory, new Movie { Title = "Gettysburg", Year = 1993, Duration = 271 });
+
+            XDocument saved = XDocument.Load(Path.Combine(movieDirectory, "mymovies.xml"));
+            saved.Root.Element("TMDbId").Value = "299534";
+            saved.Root.Element("AudioBitrate").Value = "320";
+            Title title = (Title)new XmlSerializer(typeof(Title)).Deserialize(saved.CreateReader());
+            Assert.Equal(271, title.RunningTime);
+            Assert.Equal(299534u, title.TMDbId);
+            Assert.Equal(320, title.AudioBitrate);
         }
 
         [Fact]

@@ -60,12 +60,12 @@ public class Title
     /// <summary>
     /// Get or set the running time
     /// </summary>
-    public Byte RunningTime { get; set; }
+    public UInt16 RunningTime { get; set; }
 
     /// <summary>
     /// Get or set the id in the website TMDb
     /// </summary>
-    public UInt16 TMDbId { get; set; }
+    public UInt32 TMDbId { get; set; }
 
     /// <summary>
     /// Get or set a multiuniverse id
@@ -164,7 +164,7 @@ public class Title
     /// <summary>
     /// Get or set the audio bit rate
     /// </summary>
-    public Byte AudioBitrate { get; set; }
+    public UInt16 AudioBitrate { get; set; }
 
     /// <summary>
     /// Get or set the number of audio channels
