@@ -53,12 +53,12 @@ namespace SaverMediaBrowser
         /// </summary>
         /// <param name="mediaLocation">The directory of the media</param>
         /// <param name="movie">The global entity of the movie</param>
-        public override void SaveMovie(string mediaLocation, global::MetaVideoEditorEvolved.AddIn.Entity.Movie movie)
+        public override void SaveMovie(string mediaLocation, Movie movie)
         {
             Tracer.TracerInstance.TraceInformation(string.Format("Start the SaveMovie in the MediaBrowser Saver in {0}", mediaLocation));
 
             //Create the entity movie
-            global::Title titleMovie = new global::Title();
+            Title titleMovie = new Title();
 
             //Fill the parameters of the movie for the media browser entity
             titleMovie.Countries = movie.Countries.ToArray();
@@ -79,7 +79,7 @@ namespace SaverMediaBrowser
                 List<TitlePerson> castMembers = new List<TitlePerson>();
 
                 //for each cast member we add in the list
-                foreach (global::MetaVideoEditorEvolved.AddIn.Entity.CastMember castMember in movie.CastMembers.ToList())
+                foreach (CastMember castMember in movie.CastMembers.ToList())
                 {
                     TitlePerson person = new TitlePerson();
                     person.Name = castMember.FullName;
@@ -122,17 +122,17 @@ namespace SaverMediaBrowser
         /// </summary>
         /// <param name="mediaLocation">The directory of the media</param>
         /// <param name="serie">The global entity of the serie</param>
-        public override void SaveSerie(string mediaLocation, global::MetaVideoEditorEvolved.AddIn.Entity.Serie serie)
+        public override void SaveSerie(string mediaLocation, Serie serie)
         {
             //Create the serie entity
-            global::Series seriesSerie = new global::Series();
+            Series seriesSerie = new Series();
 
             //if the serie contains some cast members
             if (serie.CastMembers.Any())
             {
                 //we have the string format '|' + cast name + ...
                 seriesSerie.Actors = "|";
-                foreach (global::MetaVideoEditorEvolved.AddIn.Entity.CastMember castMember in serie.CastMembers.ToList())
+                foreach (CastMember castMember in serie.CastMembers.ToList())
                 {
                     seriesSerie.Actors += castMember.FullName;
                     seriesSerie.Actors += "|";
@@ -194,7 +194,7 @@ namespace SaverMediaBrowser
         /// </summary>
         /// <param name="mediaLocation">The directory of the media</param>
         /// <param name="season">The global entity of the season</param>
-        public override void SaveSeason(string mediaLocation, global::MetaVideoEditorEvolved.AddIn.Entity.Season season)
+        public override void SaveSeason(string mediaLocation, Season season)
         {
             //if the season contains some images so we download it and "save" it
             if (season.Images.Any())
@@ -223,7 +223,7 @@ namespace SaverMediaBrowser
         /// </summary>
         /// <param name="mediaLocation">The location of the media</param>
         /// <param name="episode">The global entity of the episode</param>
-        public override void SaveEpisode(string mediaLocation, global::MetaVideoEditorEvolved.AddIn.Entity.Episode episode)
+        public override void SaveEpisode(string mediaLocation, Episode episode)
         {
             FileInfo fileMedia = new FileInfo(mediaLocation);
 
