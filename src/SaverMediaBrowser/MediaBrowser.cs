@@ -79,7 +79,7 @@ namespace SaverMediaBrowser
                 List<TitlePerson> castMembers = new List<TitlePerson>();
 
                 //for each cast member we add in the list
-                foreach (CastMember castMember in movie.CastMembers.ToList())
+                foreach (CastMember castMember in movie.CastMembers)
                 {
                     TitlePerson person = new TitlePerson();
                     person.Name = castMember.FullName;
@@ -132,7 +132,7 @@ namespace SaverMediaBrowser
             {
                 //we have the string format '|' + cast name + ...
                 seriesSerie.Actors = "|";
-                foreach (CastMember castMember in serie.CastMembers.ToList())
+                foreach (CastMember castMember in serie.CastMembers)
                 {
                     seriesSerie.Actors += castMember.FullName;
                     seriesSerie.Actors += "|";
@@ -363,9 +363,8 @@ namespace SaverMediaBrowser
 
             //Clean the backdrops
             FileInfo[] backDropList = new DirectoryInfo(mediaLocation).GetFiles("backdrop*");
-            for (int i = 0; i < backDropList.Length; i++)
+            foreach (FileInfo file in backDropList)
             {
-                FileInfo file = backDropList[i];
                 File.Delete(file.FullName);
             }
 
@@ -469,8 +468,7 @@ namespace SaverMediaBrowser
                         }
                         else
                         {
-                            File
-                            .Copy(trailer.DefaultPath.LocalPath, Path.Combine(pathTrailer, Path.GetFileName(trailer.DefaultPath.LocalPath)), true);
+                            File.Copy(trailer.DefaultPath.LocalPath, Path.Combine(pathTrailer, Path.GetFileName(trailer.DefaultPath.LocalPath)), true);
                         }
                     }
                     catch (Exception)
