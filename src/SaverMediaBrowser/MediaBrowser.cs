@@ -178,11 +178,11 @@ namespace SaverMediaBrowser
             seriesSerie.id = UInt32.Parse(serie.Id.ToString());
 
             //Serialize the serie entity
-            XmlSerializer titleXmlSerializer = new XmlSerializer(typeof(Series));
-            string titlePathFile = Path.Combine(mediaLocation, SerieFileName);
-            using (StreamWriter streamWriter = new StreamWriter(titlePathFile))
+            XmlSerializer seriesXmlSerializer = new XmlSerializer(typeof(Series));
+            string seriesPathFile = Path.Combine(mediaLocation, SerieFileName);
+            using (StreamWriter streamWriter = new StreamWriter(seriesPathFile))
             {
-                titleXmlSerializer.Serialize(streamWriter, seriesSerie);
+                seriesXmlSerializer.Serialize(streamWriter, seriesSerie);
             }
 
             //Save the cover
@@ -300,10 +300,10 @@ namespace SaverMediaBrowser
             }
 
             //Serialize the episode entity
-            XmlSerializer titleXmlSerializer = new XmlSerializer(typeof(Item));
+            XmlSerializer itemXmlSerializer = new XmlSerializer(typeof(Item));
             using (StreamWriter streamWriter = new StreamWriter(Path.Combine(pathDirectory, fileMedia.Name.Replace(fileMedia.Extension, ".xml"))))
             {
-                titleXmlSerializer.Serialize(streamWriter, item);
+                itemXmlSerializer.Serialize(streamWriter, item);
             }
 
         }
