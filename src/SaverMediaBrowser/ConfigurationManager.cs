@@ -10,7 +10,7 @@ namespace SaverMediaBrowser
 
         static ConfigurationManager()
         {
-            configurationPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
+            configurationPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
             configurationPath = Path.Combine(configurationPath,@"MetaVideoEditorEvolved\AddIn\SaverMediaBrowser.config");
         }
 
